@@ -44,6 +44,7 @@ public class Exit : MonoBehaviour {
 	public static void GoToLevel(){
 		GameObject data = GameObject.Find ("DataObject");
 		Data m = data.GetComponent ("Data") as Data;
+		m.currentLevel = m.goingToLevel;
 		// Level 4 and above loads Ending; for example, 2 loads "level2".
 		if (m.goingToLevel>=4)
 			Application.LoadLevel("Ending");
