@@ -33,11 +33,10 @@ public class Mob : Thing {
 		
 		if(moving)  {
 			in_the_move=true;
-			// Prefers walk, falls back to run only when there is no walk clip or walk is already
-			// playing.
+			// Prefers walk, falls back to run only when there is no walk clip.
 			if(animation["walk"] != null && !animation.IsPlaying("walk")){
 				animation.Play("walk");
-			}else  if(animation["run"] != null && !animation.IsPlaying("run")){
+			}else  if(animation["walk"] == null && animation["run"] != null && !animation.IsPlaying("run")){
 				animation.Play("run");
 			}
 		}else{
