@@ -46,6 +46,7 @@ public class Bullet : MonoBehaviour {
 			exploded = true;
 		} else if (col.gameObject.tag == "scenario") {
 			Explode ();
+			exploded = true;
 		}
 	}
 }
