@@ -11,15 +11,15 @@ public class IsometricCamera : MonoBehaviour {
     Vector3 offset;
 	Quaternion orgrotation;
 	
-	float sensitivityDistance = 50;
-	float damping1 = 5.0f;
+	float zoomSensitivity = 50;
+	float zoomDamping = 5.0f;
 	float minFOV = 40;
 	float maxFOV = 60;
-	float distance = 60;
+	float targetFOV = 60;
 
 	void Start () {
-		// distance holds the target field of view, starting at the current one.
-		distance = camera.fieldOfView;
+		// Starts at the current field of view.
+		targetFOV = camera.fieldOfView;
         // The offset taken at start keeps the same framing while following.
         offset = transform.position - target.transform.position;
         orgrotation = transform.rotation;
@@ -38,8 +38,8 @@ public class IsometricCamera : MonoBehaviour {
 	void Update() {
 		// Scrolling moves the target field of view by 50 per unit, clamped to 40–60, and eases
 		// toward it at rate 5.
-		distance -= Input.GetAxis("Mouse ScrollWheel")*sensitivityDistance;
-		distance = Mathf.Clamp(distance, minFOV, maxFOV);
-		camera.fieldOfView = Mathf.Lerp(camera.fieldOfView, distance, Time.deltaTime * damping1);
+		targetFOV -= Input.GetAxis("Mouse ScrollWheel")*zoomSensitivity;
+		targetFOV = Mathf.Clamp(targetFOV, minFOV, maxFOV);
+		camera.fieldOfView = Mathf.Lerp(camera.fieldOfView, targetFOV, Time.deltaTime * zoomDamping);
 	}
 }
