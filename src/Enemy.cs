@@ -81,8 +81,8 @@ public class Enemy : Mob {
 		if (attackWait <= 0 && dist < 5){
 			attackWait = attackWaitValue;
 			animation.Play ("attack", PlayMode.StopAll);
-			Health h = targetGameObject.GetComponent ("Health") as Health;	
-			h.doHit ((int)attackDamage);
+			Health targetHealth = targetGameObject.GetComponent ("Health") as Health;	
+			targetHealth.doHit ((int)attackDamage);
 		}
 		
 		// During the cooldown the enemy stands idle where it is.

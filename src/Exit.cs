@@ -31,8 +31,8 @@ public class Exit : MonoBehaviour {
 				m.goingToDoor = goToDoor;
 				m.goingToLevel = goToLevel;
 				m.keys = p.keys;
-				Health play = p.gameObject.GetComponent ("Health") as Health;			
-				m.life = play.life;
+				Health health = p.gameObject.GetComponent ("Health") as Health;			
+				m.life = health.life;
 				m.gold = p.gold;	
 				Debug.Log ("life "+ m.life);
 				Enemy.freeze = true;

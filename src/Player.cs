@@ -210,12 +210,12 @@ public class Player : Mob {
 			// Once within reach of the object clicked earlier, uses it and stops walking.
 			float d = Vector3.Distance(goingFor.transform.position, transform.gameObject.transform.position);
 				if(d < maxDistanceToOperate) {
-				Thing me  = goingFor.GetComponent("Thing") as Thing;
+				Thing thing = goingFor.GetComponent("Thing") as Thing;
 				
-				if(me.type == Thing.ThingType.Item){
+				if(thing.type == Thing.ThingType.Item){
 					TakeItem(goingFor);
 				}
-				if(me.type == Thing.ThingType.Door){
+				if(thing.type == Thing.ThingType.Door){
 					OpenDoor(goingFor);
 				}
 				goingFor = null;
@@ -241,8 +241,8 @@ public class Player : Mob {
 		
 		// If is the object im going -> open
 		if(goingFor == obj){
-			Thing me  = goingFor.GetComponent("Thing") as Thing;
-			if(me.type == Thing.ThingType.Door){
+			Thing thing = goingFor.GetComponent("Thing") as Thing;
+			if(thing.type == Thing.ThingType.Door){
 					OpenDoor(goingFor);				
 
 			}
@@ -253,9 +253,9 @@ public class Player : Mob {
 	}
 
 	public void OpenDoor(GameObject door){
-		Thing me  = door.GetComponent("Thing") as Thing;
+		Thing thing = door.GetComponent("Thing") as Thing;
 		
-		if(me.type != Thing.ThingType.Door) return;
+		if(thing.type != Thing.ThingType.Door) return;
 		// Without a key the door stays and only the no-keys sound plays.
 		if(keys > 0) {	
 
@@ -270,8 +270,8 @@ public class Player : Mob {
 	
 	// set bonus on player & destroy item
 	public void TakeItem(GameObject item){
-		Item me  = item.GetComponent("Item") as Item;
-		me.GetItemBy(this);
+		Item itemComponent = item.GetComponent("Item") as Item;
+		itemComponent.GetItemBy(this);
 		NotifiyKilled(item);
 	}
 	
@@ -301,13 +301,13 @@ public class Player : Mob {
 			RaycastHit hit;
 			
 			if(Physics.Raycast(ray, out hit, 10000f)){
-				Thing me  = hit.collider.gameObject.GetComponent("Thing") as Thing;
+				Thing thing = hit.collider.gameObject.GetComponent("Thing") as Thing;
 				
-				if(me != null){
+				if(thing != null){
 					
 					float d = Vector3.Distance(hit.collider.transform.position, transform.gameObject.transform.position);
 					//items
-					if(me.type == Thing.ThingType.Item) {
+					if(thing.type == Thing.ThingType.Item) {
 						if(d > maxDistanceToOperate) {
 							GoToTarget(hit.collider.gameObject.transform.position);
 							goingFor = hit.collider.gameObject;
@@ -319,7 +319,7 @@ public class Player : Mob {
 						}
 					}
 					//doors
-					else if(me.type == Thing.ThingType.Door){
+					else if(thing.type == Thing.ThingType.Door){
 						// Without keys the hero does not walk to the door at all.
 						if(keys > 0) {
 							if(d > maxDistanceToOperate) {
@@ -336,9 +336,9 @@ public class Player : Mob {
 					}
 					
 					// enemies
-					if(me.isEnemy){
+					if(thing.isEnemy){
 						Cursor.SetCursor(cursorTextureAttack, hotSpot, cursorMode);
-						if(shootDelay <= 0) DoShoot( me.gameObject.transform.position ); 
+						if(shootDelay <= 0) DoShoot( thing.gameObject.transform.position ); 
 					}
 					
 				}
