@@ -21,7 +21,7 @@ public class GuiLifeBar : MonoBehaviour {
 	void OnGUI () {
 		
 		// Life as a fraction, e.g. 30 of 100 gives 0.3; maxLife must not be zero.
-		float progress = (float)myHealth.life/(float)myHealth.maxLife;
+		float progress = (float)myHealth.life/myHealth.maxLife;
 		
 	    GUI.BeginGroup (new Rect (50, 10, fullLifeBar.width, fullLifeBar.height));
 	        GUI.DrawTexture ( new Rect(0,0,fullLifeBar.width, fullLifeBar.height), lifeBar, ScaleMode.ScaleToFit, true);

@@ -208,7 +208,7 @@ public class Player : Mob {
 		if(goingFor != null){
 		
 			// Once within reach of the object clicked earlier, uses it and stops walking.
-			float d = Vector3.Distance(goingFor.transform.position, transform.gameObject.transform.position);
+			float d = Vector3.Distance(goingFor.transform.position, transform.position);
 				if(d < maxDistanceToOperate) {
 				Thing thing = goingFor.GetComponent("Thing") as Thing;
 				
@@ -305,7 +305,7 @@ public class Player : Mob {
 				
 				if(thing != null){
 					
-					float d = Vector3.Distance(hit.collider.transform.position, transform.gameObject.transform.position);
+					float d = Vector3.Distance(hit.collider.transform.position, transform.position);
 					//items
 					if(thing.type == Thing.ThingType.Item) {
 						if(d > maxDistanceToOperate) {
@@ -363,11 +363,10 @@ public class Player : Mob {
 
 		AudioSource.PlayClipAtPoint(sfxAttack, transform.position);
 		transform.LookAt(position);
-        GameObject attack = attackProjectile;
 
         // Spawned 2 units above the hero's origin and removed after 3 seconds if still there.
-        GameObject newAttack = Instantiate(attack, transform.position + new Vector3(0, 2, 0),transform.rotation) as GameObject;
-        Destroy( newAttack.gameObject, 3f);
+        GameObject newAttack = Instantiate(attackProjectile, transform.position + new Vector3(0, 2, 0),transform.rotation) as GameObject;
+        Destroy( newAttack, 3f);
         
 		blocked = true;
 		

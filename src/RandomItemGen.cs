@@ -16,7 +16,7 @@ public class RandomItemGen : MonoBehaviour {
 	
 	public void Generate(){
 
-		int p = Mathf.RoundToInt(Random.Range(1, 15));
+		int p = Random.Range(1, 15);
 		GameObject o;
 		switch(p){
 		case 1:
